@@ -57,9 +57,9 @@ public class Animal : MonoBehaviour
 	{
 		GPC = (GamePlayController)FindObjectOfType (typeof(GamePlayController));
 		// Only these two series override walkRadius; any other value keeps the Inspector radius.
-		if (PlayerPrefs.GetString ("CurrentSeries") == "Sniper") {
+		if (PlayerPrefs.GetString ("GPSeries") == "Sniper") {
 			walkRadius = 30f;
-		} else if (PlayerPrefs.GetString ("CurrentSeries") == "Rifle") {
+		} else if (PlayerPrefs.GetString ("GPSeries") == "Rifle") {
 			walkRadius = 15f;
 		}
 		agent = (NavMeshAgent)gameObject.GetComponent (typeof(NavMeshAgent));
