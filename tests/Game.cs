@@ -14,13 +14,20 @@ static class Game
 			Program.Command (c);
 	}
 
-	/// <summary>A new install in the main menu, then a round of that level begun.</summary>
+	/// <summary>A new install in the main menu, with a viewer who watches ads to the end.</summary>
+	public static void Start ()
+	{
+		AdViewer.next = "finished";
+		Program.Start ();
+	}
+
+	/// <summary>Then a round of that level begun.</summary>
 	public static GamePlayController Play (string series, int deers, int bears, int rabits, int checkpoints, float time = 60)
 	{
-		Program.Start ();
+		Start ();
 		PlayerPrefs.SetFloat ("GPTime", time);
 		Run ("pref GPSeries " + series, "pref GPSeason Summer", "pref GPDeers " + deers, "pref GPBears " + bears, "pref GPRabits " + rabits,
-			"pref GPCheckpoints " + checkpoints, "pref CashReward 50", "pref GoldReward 5", "pref XpReward 20", "play", "click Hint buttonAction");
+			"pref GPCheckpoints " + checkpoints, "pref CashReward 50", "pref GoldReward 5", "pref XpReward 20", "play", "click Hint buttonAction", "wait 0.1");
 		return Object.FindObjectOfType<GamePlayController> ();
 	}
 
