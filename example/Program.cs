@@ -206,6 +206,7 @@ public static class Program
 		});
 		Animal animal = prefab.AddComponent<Animal> ();
 		animal.TypeOfAnimal = type;
+		animal.isStop = true;
 		animal.walkAnim = new[] { "walk" };
 		animal.runAnim = new[] { "run" };
 		animal.idleAnim = new[] { "idle" };

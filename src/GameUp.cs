@@ -113,6 +113,7 @@ public class GameUp : MonoBehaviour
 			bool flag2 = this.timer >= 0.5f;
 			if (flag2)
 			{
+				this.timer = 0f;
 				this.xpBoost++;
 				this.xpBar.fillAmount = (float)this.xpBoost * 1f / (float)this.GameC.nextTargetXp;
 				this.XPReward.text = "LvL " + this.GameC.currentLvl.ToString();

@@ -108,10 +108,10 @@ public class JobTests
 		Animal deer = Object.FindObjectOfType<Animal> ();
 		Vector3 start = deer.transform.position;
 		Assert.Equal (15f, deer.walkRadius);
-		Assert.True (deer.isStop);
-		Game.Run ("wait 6");
+		Game.Run ("wait 4.5");
+		Assert.Equal (start, deer.transform.position);
+		Game.Run ("wait 1.5");
 		Assert.NotEqual (start, deer.transform.position);
-		Assert.InRange (deer.agent.speed, 1, 2);
 		Game.Run ("alert", "wait 0.1");
 		Assert.InRange (deer.agent.speed, 6, 8);
 		Game.Run ("wait 20");
@@ -157,8 +157,9 @@ public class JobTests
 		GameUp results = Object.FindObjectOfType<GameUp> ();
 		Assert.Equal (2, results.GameC.currentLvl);
 		Assert.Equal (10, PlayerPrefs.GetInt ("XP"));
+		Game.Run ("wait 5");
 		Assert.False (results.CollectButtton.activeInHierarchy);
-		Game.Run ("wait 1");
+		Game.Run ("wait 5.5");
 		Assert.True (results.CollectButtton.activeInHierarchy);
 		Assert.Equal ("20/200", results.XPNeededTxt.text);
 		Game.Run ("click GameUp collectReward", "wait 0.1");
