@@ -316,7 +316,7 @@ public class Animal : MonoBehaviour
 			distance2 = 0;
 			hitSmallLeft = false;
 		}
-		if (Physics.Raycast (transform.position, Quaternion.AngleAxis (7, transform.up) * carDirection, out hit, tightRayDistance, raycastLayers)) {
+		if (Physics.Raycast (transform.position + new Vector3 (0, OffsetValue, 0), Quaternion.AngleAxis (7, transform.up) * carDirection, out hit, tightRayDistance, raycastLayers)) {
 			Debug.DrawRay (transform.position + new Vector3 (0, OffsetValue, 0), (Quaternion.AngleAxis (7, transform.up) * carDirection) * (tightRayDistance), Color.red);
 			distance3 = Mathf.Lerp (-1, 0, hit.distance / tightRayDistance);
 			hitBigRight = true;

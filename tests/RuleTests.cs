@@ -114,15 +114,14 @@ public class RuleTests
 		while (bear.agent.enabled)
 			Game.Run ("wait 0.02");
 		GameObject rock = new GameObject ("Rock");
-		rock.AddComponent<SphereCollider> ().radius = 1;
-		foreach (int side in new[] { 25, -25 }) {
-			Vector3 eye = bear.transform.position + new Vector3 (0, bear.OffsetValue, 0);
-			rock.transform.position = eye + Quaternion.AngleAxis (side, bear.transform.up) * bear.transform.forward * 6;
+		SphereCollider shape = rock.AddComponent<SphereCollider> ();
+		// Angle, radius, height and steer: a rock right, then left, at the wide rays' height, then a
+		// stone ahead below the rays.
+		foreach (float[] c in new[] { new[] { 25f, 1, 0.3f, -0.375f }, new[] { -25f, 1, 0.3f, 0.375f }, new[] { 7f, 0.2f, 0, 0 } }) {
+			shape.radius = c [1];
+			rock.transform.position = bear.transform.position + new Vector3 (0, c [2], 0) + Quaternion.AngleAxis (c [0], bear.transform.up) * bear.transform.forward * 6;
 			Game.Run ("wait 0.02");
-			Assert.Equal (-side / 25 * 0.5f * (1 - 5f / 20), bear.newInputSteer, 1);
+			Assert.InRange (bear.newInputSteer, c [3] - 0.01f, c [3] + 0.01f);
 		}
-		rock.SetActive (false);
-		Game.Run ("wait 0.02");
-		Assert.Equal (0, bear.newInputSteer);
 	}
 }
