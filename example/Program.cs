@@ -56,7 +56,10 @@ public static class Program
 			for (float t = 0; t < f - Frame / 2; t += Frame)
 				Engine.Step (Frame);
 		} else if (command == "click" && (w.Length == 3 || w.Length == 4)) {
-			if (!Click (w [1], w [2], w.Length == 4 ? new object[] { w [3] } : new object[0]))
+			// The click ends its frame, as a UI event does in Unity.
+			if (Click (w [1], w [2], w.Length == 4 ? new object[] { w [3] } : new object[0]))
+				Engine.Step (Frame);
+			else
 				Console.WriteLine ("No " + w [1] + " with a button " + w [2] + " is on the screen");
 		} else if (command == "alert" && w.Length == 1) {
 			Animal.Alert = true;

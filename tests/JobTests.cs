@@ -38,11 +38,11 @@ public class JobTests
 	public void WatchedRewardedVideosPayThroughThePopup ()
 	{
 		Game.Start ();
-		Game.Run ("click AllAds showUnityAdRewarded", "click VideoCompleted buttonAction", "wait 0.1");
+		Game.Run ("click AllAds showUnityAdRewarded", "click VideoCompleted buttonAction");
 		Assert.Equal (100, PlayerPrefs.GetInt ("Cash"));
-		Game.Run ("click AllAds IncentivizedHeyApp", "click VideoCompleted buttonAction", "wait 0.1");
+		Game.Run ("click AllAds IncentivizedHeyApp", "click VideoCompleted buttonAction");
 		Assert.Equal (200, PlayerPrefs.GetInt ("Cash"));
-		Game.Run ("click AllAds IncentivizedHeyAppSpin", "click VideoCompleted buttonAction", "wait 0.1");
+		Game.Run ("click AllAds IncentivizedHeyAppSpin", "click VideoCompleted buttonAction");
 		Assert.Equal (10, PlayerPrefs.GetInt ("Gold"));
 		Assert.Null (Object.FindObjectOfType<PopUp> ());
 	}
@@ -90,12 +90,12 @@ public class JobTests
 		Game.Run ("wait 2");
 		Assert.Equal (left, round.time);
 		Assert.Contains (Engine.Active (), go => go.name == "PauseMenu");
-		Game.Run ("click GamePlayController pauseButtonsAction replay", "wait 0.1");
+		Game.Run ("click GamePlayController pauseButtonsAction replay");
 		GamePlayController replay = Object.FindObjectOfType<GamePlayController> ();
 		Assert.NotSame (round, replay);
 		Assert.False (replay.isPause);
 		Assert.InRange (PlayerPrefs.GetFloat ("Timer"), 2.9f, 3.3f);
-		Game.Run ("wait 1", "click GamePlayController pauseButtonsAction main", "wait 0.1");
+		Game.Run ("wait 1", "click GamePlayController pauseButtonsAction main");
 		Assert.Equal ("Main", Application.loadedLevelName);
 		Assert.Equal ("NONE", PlayerPrefs.GetString ("GameStatus"));
 		Assert.Null (Object.FindObjectOfType<GameUp> ());
@@ -162,7 +162,7 @@ public class JobTests
 		Game.Run ("wait 5.5");
 		Assert.True (results.CollectButtton.activeInHierarchy);
 		Assert.Equal ("20/200", results.XPNeededTxt.text);
-		Game.Run ("click GameUp collectReward", "wait 0.1");
+		Game.Run ("click GameUp collectReward");
 		Assert.Equal (80, PlayerPrefs.GetInt ("Cash"));
 		Assert.Equal (5, PlayerPrefs.GetInt ("Gold"));
 		Assert.Equal (70, PlayerPrefs.GetInt ("Score"));

@@ -81,7 +81,7 @@ public class RuleTests
 		Game.Start ();
 		Game.Run ("pref GameStatus " + status, "pref CashReward 50", "pref GoldReward 5", "pref LevelBonus 30", "pref PlayerGameScore 70");
 		SceneManager.LoadScene ("Main");
-		Game.Run ("wait 1", "click GameUp " + button, "wait 0.1");
+		Game.Run ("wait 1", "click GameUp " + button);
 		Assert.Equal (cash, PlayerPrefs.GetInt ("Cash"));
 		Assert.Equal (gold, PlayerPrefs.GetInt ("Gold"));
 		Assert.Equal (70, PlayerPrefs.GetInt ("Score"));
@@ -95,7 +95,7 @@ public class RuleTests
 		for (int screen = 1; screen <= 6; screen++) {
 			Game.Run ("pref GameStatus GameOver");
 			SceneManager.LoadScene ("Main");
-			Game.Run ("wait 0.1", "click GameUp Continue", "wait 0.1");
+			Game.Run ("wait 0.1", "click GameUp Continue");
 			PopUp prompt = Object.FindObjectOfType<PopUp> ();
 			Assert.Equal (screen == 3, prompt != null);
 			if (prompt != null)
