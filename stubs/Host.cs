@@ -97,11 +97,10 @@ namespace Host
 		static List<Behaviour> Running ()
 		{
 			List<Behaviour> list = new List<Behaviour> ();
-			foreach (GameObject go in objects)
-				if (go.live && go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is Behaviour && ((Behaviour)c).enabled && ((Behaviour)c).awoken)
-							list.Add ((Behaviour)c);
+			foreach (GameObject go in Active ())
+				foreach (Behaviour b in go.GetComponents<Behaviour> ())
+					if (b.enabled && b.awoken)
+						list.Add (b);
 			return list;
 		}
 
