@@ -51,7 +51,11 @@ namespace Heyzap
 
 	public static class HZInterstitialAd
 	{
-		public static void show () { Debug.Log ("Heyzap interstitial shown"); }
+		public static void show ()
+		{
+			if (AdViewer.next != "none")
+				Debug.Log ("Heyzap interstitial shown");
+		}
 	}
 
 	public static class HZVideoAd
@@ -154,7 +158,8 @@ public class AndroidAdMobController : SA_Singleton<AndroidAdMobController>
 	public GoogleMobileAdBanner CreateAdBanner (TextAnchor anchor, GADBannerSize size) { return new GoogleMobileAdBanner (); }
 }
 
-public class GoogleMobileAdBanner
+/// <summary>An object, so that it can be set in the inspector and tested against null as one.</summary>
+public class GoogleMobileAdBanner : UnityEngine.Object
 {
 	public bool IsOnScreen { get; private set; }
 

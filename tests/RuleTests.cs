@@ -111,7 +111,7 @@ public class RuleTests
 		Game.Play ("Rifle", 0, 1, 0, 1);
 		Animal bear = Object.FindObjectOfType<Animal> ();
 		Game.Run ("alert");
-		while (bear.agent.enabled)
+		for (int frame = 0; bear.agent.enabled && frame < 1000; frame++)
 			Game.Run ("wait 0.02");
 		GameObject rock = new GameObject ("Rock");
 		SphereCollider shape = rock.AddComponent<SphereCollider> ();
