@@ -152,9 +152,9 @@ namespace UnityEngine
 		{
 			hitInfo.distance = float.PositiveInfinity;
 			Vector3 d = direction.normalized;
-			foreach (GameObject go in Engine.objects) {
+			foreach (GameObject go in Engine.Active ()) {
 				SphereCollider s = go.GetComponent<SphereCollider> ();
-				if (s == null || !go.live || !go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0)
+				if (s == null || (layerMask & (1 << go.layer)) == 0)
 					continue;
 				Vector3 oc = origin - go.transform.position;
 				float b = Vector3.Dot (oc, d), c = Vector3.Dot (oc, oc) - s.radius * s.radius, disc = b * b - c;

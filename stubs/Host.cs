@@ -146,6 +146,13 @@ namespace Host
 				Call (b, "OnEnable");
 		}
 
+		internal static void WakeAll (GameObject root)
+		{
+			foreach (GameObject go in root.transform.Hierarchy ())
+				foreach (Component c in go.components.ToArray ())
+					Wake (c);
+		}
+
 		/// <summary>Copies the object with its children and components; references into the original
 		/// point at the copy's own parts, others stay shared.</summary>
 		internal static GameObject Clone (GameObject original, Vector3? position, Quaternion rotation)
@@ -160,9 +167,7 @@ namespace Host
 				if (pair.Key is Component)
 					foreach (FieldInfo f in pair.Key.GetType ().GetFields (BindingFlags.Public | BindingFlags.Instance))
 						f.SetValue (pair.Value, Map (f.GetValue (pair.Key), map));
-			foreach (GameObject go in copy.transform.Hierarchy ())
-				foreach (Component c in go.components.ToArray ())
-					Wake (c);
+			WakeAll (copy);
 			return copy;
 		}
 

@@ -55,8 +55,8 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType (Type type)
 		{
-			foreach (GameObject go in Engine.objects)
-				if (go.live && go.activeInHierarchy && go.GetComponent (type) != null)
+			foreach (GameObject go in Engine.Active ())
+				if (go.GetComponent (type) != null)
 					return go.GetComponent (type);
 			return null;
 		}
@@ -113,17 +113,12 @@ namespace UnityEngine
 			bool was = activeSelf;
 			activeSelf = value;
 			if (value && !was)
-				foreach (GameObject go in transform.Hierarchy ())
-					foreach (Component c in go.components.ToArray ())
-						Engine.Wake (c);
+				Engine.WakeAll (this);
 		}
 
 		public static GameObject FindWithTag (string tag)
 		{
-			foreach (GameObject go in Engine.objects)
-				if (go.tag == tag && go.live && go.activeInHierarchy)
-					return go;
-			return null;
+			return Engine.Active ().Find (go => go.tag == tag);
 		}
 
 		/// <summary>Calls the named method on every component of this object and its children.</summary>
