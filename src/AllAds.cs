@@ -55,14 +55,14 @@ public class AllAds : MonoBehaviour {
 		// Initialize New Google Analytics SDK v4
 		//----------------------------------------------
 		GA = GameObject.FindObjectOfType<GoogleAnalyticsV4>();
-		// One tracking code is shared by Android, iOS and other platforms.
-		GA.androidTrackingCode  = GA.IOSTrackingCode = GA.otherTrackingCode = "UA-XXXXXXXX-X";
-		GA.productName = Application.productName;
-		GA.bundleVersion = Application.version;
-		GA.bundleIdentifier = Application.bundleIdentifier;
 	
 		// Start session
 		if (GA != null){
+			// One tracking code is shared by Android, iOS and other platforms.
+			GA.androidTrackingCode  = GA.IOSTrackingCode = GA.otherTrackingCode = "UA-XXXXXXXX-X";
+			GA.productName = Application.productName;
+			GA.bundleVersion = Application.version;
+			GA.bundleIdentifier = Application.bundleIdentifier;
 			GA.StartSession();
 			GA.LogScreen("Home Screen");
 		}

@@ -68,6 +68,10 @@ public class AutoCar : MonoBehaviour
 	public void resumeCar ()
 	{
 		AutoCarController.Resume ();
+		if (audioPlayer != null) {
+			audioPlayer.clip = JeepMove;
+			audioPlayer.Play ();
+		}
 		BroadcastMessage ("StartVehicleTyre");
 	}
 

@@ -118,13 +118,14 @@ public class GameUp : MonoBehaviour
 				this.xpBar.fillAmount = (float)this.xpBoost * 1f / (float)this.GameC.nextTargetXp;
 				this.XPReward.text = "LvL " + this.GameC.currentLvl.ToString();
 				this.XPNeededTxt.text = this.xpBoost.ToString() + "/" + this.GameC.nextTargetXp.ToString();
-				// Reaching the next level target ends the bar animation and plays the level-up
-				// effect.
+				// Reaching the next level target ends the bar animation, plays the level-up
+				// effect and shows the collect button.
 				bool flag3 = this.xpBoost >= this.GameC.nextTargetXp;
 				if (flag3)
 				{
 					this.xpBar.fillAmount = 1f;
 					this.isBoost = false;
+					this.CollectButtton.SetActive(true);
 					this.LvLParticles.Play(true);
 					this.XPReward.text = "LvL " + this.GameC.currentLvl.ToString();
 				}

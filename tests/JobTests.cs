@@ -21,6 +21,11 @@ public class JobTests
 			Assert.Equal (1, Game.Count (started));
 		Assert.Equal (1, Game.Count ("GA screen: Home Screen"));
 		Assert.Equal (1, Game.Count ("GA screen: Game Play Screen"));
+		// A menu with no analytics tracker still starts the ad networks.
+		Engine.Scene ("Main", () => new GameObject ("AllAds").AddComponent<AllAds> ());
+		Engine.Boot ("Main");
+		Engine.Step (Program.Frame);
+		Assert.Equal (1, Game.Count ("AdMob initialized"));
 	}
 
 	[Fact]
@@ -131,6 +136,7 @@ public class JobTests
 		Assert.Same (car.JeepIdle, car.audioPlayer.clip);
 		Game.Run ("click GamePlayController getTargetKilledShotgun 1", "wait 1");
 		Assert.True (tyre.isTurning);
+		Assert.Same (car.JeepMove, car.audioPlayer.clip);
 		Assert.InRange (car.transform.position.z, 44, 46);
 	}
 
@@ -168,5 +174,10 @@ public class JobTests
 		Assert.Equal (70, PlayerPrefs.GetInt ("Score"));
 		Assert.False (PlayerPrefs.HasKey ("CashReward"));
 		Assert.Null (Object.FindObjectOfType<GameUp> ());
+		// XP earned past the next level's target still ends with the collect button.
+		Game.Run ("pref GameStatus GameUp", "pref XpReward 301");
+		SceneManager.LoadScene ("Main");
+		Game.Run ("wait 151");
+		Assert.True (Object.FindObjectOfType<GameUp> ().CollectButtton.activeInHierarchy);
 	}
 }
