@@ -95,8 +95,7 @@ public class GamePlayController : MonoBehaviour
 	private void Awake()
 	{
 		// Music plays only when the stored string is exactly "True"; a missing key stops it.
-		bool flag = PlayerPrefs.GetString("Musics").Equals("True");
-		if (flag)
+		if (PlayerPrefs.GetString("Musics").Equals("True"))
 		{
 			this.Musics.Play();
 		}
@@ -107,8 +106,7 @@ public class GamePlayController : MonoBehaviour
 		this.blacky.CrossFadeAlpha(0f, 0.01f, true);
 		// The sensitivity hint is shown once per install: the key is written before the popup, so
 		// later rounds skip it.
-		bool flag2 = !PlayerPrefs.HasKey("Hint");
-		if (flag2)
+		if (!PlayerPrefs.HasKey("Hint"))
 		{
 			PlayerPrefs.SetString("Hint", "NotDone");
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.PopObj);
@@ -130,8 +128,7 @@ public class GamePlayController : MonoBehaviour
 	public void Start()
 	{
 		this.googleAnalytics = UnityEngine.Object.FindObjectOfType<GoogleAnalyticsV4>();
-		bool flag = this.googleAnalytics != null;
-		if (flag)
+		if (this.googleAnalytics != null)
 		{
 			this.googleAnalytics.LogScreen("Game Play Screen");
 			this.googleAnalytics.LogEvent(new EventHitBuilder().SetEventCategory(string.Concat(new string[]
@@ -156,8 +153,7 @@ public class GamePlayController : MonoBehaviour
 		UnityEngine.MonoBehaviour.print("Rabits " + PlayerPrefs.GetInt("GPRabits"));
 		UnityEngine.MonoBehaviour.print("CheckPoints " + PlayerPrefs.GetInt("GPCheckpoints"));
 		UnityEngine.MonoBehaviour.print("==========================================");
-		bool flag2 = PlayerPrefs.GetString("GPSeries") == "Sniper";
-		if (flag2)
+		if (PlayerPrefs.GetString("GPSeries") == "Sniper")
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.GameStartMsg);
 			gameObject.GetComponent<GamePlayMsgs>().setMsg("Kill Deer(s) at all Checkpoints.", Color.blue);
@@ -185,27 +181,22 @@ public class GamePlayController : MonoBehaviour
 	{
 		// After the round ends, time slows by half a unit per real second; at 0.2 or below it
 		// snaps back to 1.
-		bool flag = GamePlayController.isOver;
-		if (flag)
+		if (GamePlayController.isOver)
 		{
 			Time.timeScale -= Time.deltaTime / 2f;
-			bool flag2 = Time.timeScale <= 0.2f;
-			if (flag2)
+			if (Time.timeScale <= 0.2f)
 			{
 				Time.timeScale = 1f;
 			}
 		}
-		bool flag3 = this.isPause;
-		if (!flag3)
+		if (!this.isPause)
 		{
-			bool flag4 = GamePlayController.isOver;
-			if (flag4)
+			if (GamePlayController.isOver)
 			{
 				this.blacky.CrossFadeAlpha(1f, 2f, true);
 			}
 			// The timer counts only while the round runs and is not paused or over.
-			bool flag5 = this.isGameStarted && !GamePlayController.isOver;
-			if (flag5)
+			if (this.isGameStarted && !GamePlayController.isOver)
 			{
 				this.time -= Time.deltaTime;
 				// Example: time 125.7 gives 2 minutes and 5 seconds, shown as "2:05".
@@ -213,8 +204,7 @@ public class GamePlayController : MonoBehaviour
 				int num2 = Mathf.FloorToInt(this.time - (float)(num * 60));
 				this.GameTimerTxt.text = string.Format("{0:0}:{1:00}", num, num2);
 				// Ends the round under one second, so the display never reaches a negative value.
-				bool flag6 = this.time < 1f;
-				if (flag6)
+				if (this.time < 1f)
 				{
 					this.time = 0f;
 					this.isGameStarted = false;
@@ -239,8 +229,7 @@ public class GamePlayController : MonoBehaviour
 		this.rabit = PlayerPrefs.GetInt("GPRabits");
 		// Rifle counts every animal except rabbits; example: 3 deer, 1 bear, 2 rabbits and 2
 		// checkpoints give LevelTarget 4 and total_target 8.
-		bool flag = PlayerPrefs.GetString("GPSeries").Equals("Rifle");
-		if (flag)
+		if (PlayerPrefs.GetString("GPSeries").Equals("Rifle"))
 		{
 			this.targetText.text = ((this.total_Animal - PlayerPrefs.GetInt("GPRabits")) * this.total_points).ToString();
 			this.progressTxt.text = "Animal(s) Remaining";
@@ -250,8 +239,7 @@ public class GamePlayController : MonoBehaviour
 		else
 		{
 			// Sniper counts deer only; any other series leaves the targets as they were.
-			bool flag2 = PlayerPrefs.GetString("GPSeries").Equals("Sniper");
-			if (flag2)
+			if (PlayerPrefs.GetString("GPSeries").Equals("Sniper"))
 			{
 				this.targetText.text = (PlayerPrefs.GetInt("GPDeers") * this.total_points).ToString();
 				this.progressTxt.text = "Deer(s) Remaining";
@@ -260,8 +248,7 @@ public class GamePlayController : MonoBehaviour
 			}
 		}
 		// Without a car there is no spawn point, so nothing spawns.
-		bool flag3 = this._autoCar != null;
-		if (flag3)
+		if (this._autoCar != null)
 		{
 			Vector3 position = this._autoCar._getCurrentPosition();
 			base.transform.position = position;
@@ -282,8 +269,7 @@ public class GamePlayController : MonoBehaviour
 		randomDirection += positionOfSpawning;
 		this.path = new NavMeshPath();
 		NavMeshHit hit;
-		bool flag = NavMesh.SamplePosition(randomDirection, out hit, this.walkRadius, -1);
-		if (flag)
+		if (NavMesh.SamplePosition(randomDirection, out hit, this.walkRadius, -1))
 		{
 			this.spawningIt(hit.position);
 		}
@@ -303,8 +289,7 @@ public class GamePlayController : MonoBehaviour
 		randomDirection += this._autoCar._getCurrentPosition();
 		this.path = new NavMeshPath();
 		NavMeshHit hit;
-		bool flag = NavMesh.SamplePosition(randomDirection, out hit, this.walkRadius, -1);
-		if (flag)
+		if (NavMesh.SamplePosition(randomDirection, out hit, this.walkRadius, -1))
 		{
 			this.spawningIt(hit.position);
 		}
@@ -320,8 +305,7 @@ public class GamePlayController : MonoBehaviour
 	/// </summary>
 	private void spawningIt(Vector3 point)
 	{
-		bool flag = this.rabit > 0;
-		if (flag)
+		if (this.rabit > 0)
 		{
 			this.rabit--;
 			// Random.Range with ints excludes the upper bound, so the yaw is from -360 to 359
@@ -330,24 +314,21 @@ public class GamePlayController : MonoBehaviour
 		}
 		else
 		{
-			bool flag2 = this.deer > 0;
-			if (flag2)
+			if (this.deer > 0)
 			{
 				this.deer--;
 				UnityEngine.Object.Instantiate<GameObject>(this.DeerObj, point, Quaternion.Euler(0f, (float)UnityEngine.Random.Range(-360, 360), 0f));
 			}
 			else
 			{
-				bool flag3 = this.bear > 0;
-				if (flag3)
+				if (this.bear > 0)
 				{
 					this.bear--;
 					UnityEngine.Object.Instantiate<GameObject>(this.BearObj, point, Quaternion.Euler(0f, (float)UnityEngine.Random.Range(-360, 360), 0f));
 				}
 				else
 				{
-					bool flag4 = this.stag > 0;
-					if (flag4)
+					if (this.stag > 0)
 					{
 						this.stag--;
 						// Stag uses the deer prefab.
@@ -355,8 +336,7 @@ public class GamePlayController : MonoBehaviour
 					}
 					else
 					{
-						bool flag5 = this.boar > 0;
-						if (flag5)
+						if (this.boar > 0)
 						{
 							this.boar--;
 							UnityEngine.Object.Instantiate<GameObject>(this.BoarObj, point, Quaternion.Euler(0f, (float)UnityEngine.Random.Range(-360, 360), 0f));
@@ -366,8 +346,7 @@ public class GamePlayController : MonoBehaviour
 			}
 		}
 		this.total_Animal = this.rabit + this.bear + this.deer + this.boar + this.stag;
-		bool flag6 = this.total_Animal <= 0;
-		if (!flag6)
+		if (this.total_Animal > 0)
 		{
 			base.StartCoroutine(this.spawn());
 		}
@@ -419,13 +398,11 @@ public class GamePlayController : MonoBehaviour
 		this.targetKilled += count;
 		this.targetText.text = (this.total_target - this.targetKilled).ToString();
 		this.progressTxt.text = "Deer(s) Remaining";
-		bool flag = this.LevelTarget * this.startingPointCounter == this.targetKilled && !this.isTimeUp;
-		if (flag)
+		if (this.LevelTarget * this.startingPointCounter == this.targetKilled && !this.isTimeUp)
 		{
 			// On the last checkpoint the round is won; otherwise the animals are respawned at the
 			// car, the car moves on and the index advances.
-			bool flag2 = this.startingPointCounter == this.total_points && this.targetKilled >= this.total_target;
-			if (flag2)
+			if (this.startingPointCounter == this.total_points && this.targetKilled >= this.total_target)
 			{
 				base.StartCoroutine(this.OnGameUp());
 			}
@@ -449,11 +426,9 @@ public class GamePlayController : MonoBehaviour
 		this.targetKilledShotgun += kills;
 		this.targetText.text = (this.total_target - this.targetKilledShotgun).ToString();
 		this.progressTxt.text = "Animal(s) Remaining";
-		bool flag = this.LevelTarget * this.startingPointCounter == this.targetKilledShotgun && !this.isTimeUp;
-		if (flag)
+		if (this.LevelTarget * this.startingPointCounter == this.targetKilledShotgun && !this.isTimeUp)
 		{
-			bool flag2 = this.startingPointCounter == this.total_points && this.targetKilledShotgun >= this.total_target;
-			if (flag2)
+			if (this.startingPointCounter == this.total_points && this.targetKilledShotgun >= this.total_target)
 			{
 				base.StartCoroutine(this.OnGameUp());
 			}
@@ -500,8 +475,7 @@ public class GamePlayController : MonoBehaviour
 		PlayerPrefs.SetString("GameStatus", "GameUp");
 		base.GetComponent<AudioSource>().PlayOneShot(this.WinClips[UnityEngine.Random.Range(0, this.WinClips.Length)]);
 		this.isGameStarted = false;
-		bool flag = PlayerPrefs.GetInt(PlayerPrefs.GetString("GPSeason") + PlayerPrefs.GetString("GPSeries") + "_LevelComp") - PlayerPrefs.GetInt(PlayerPrefs.GetString("GPSeason") + PlayerPrefs.GetString("GPSeries") + "_Level") == 1;
-		if (flag)
+		if (PlayerPrefs.GetInt(PlayerPrefs.GetString("GPSeason") + PlayerPrefs.GetString("GPSeries") + "_LevelComp") - PlayerPrefs.GetInt(PlayerPrefs.GetString("GPSeason") + PlayerPrefs.GetString("GPSeries") + "_Level") == 1)
 		{
 			PlayerPrefs.SetInt(PlayerPrefs.GetString("GPSeason") + PlayerPrefs.GetString("GPSeries") + "_LevelComp", PlayerPrefs.GetInt(PlayerPrefs.GetString("GPSeason") + PlayerPrefs.GetString("GPSeries") + "_LevelComp") + 1);
 		}
@@ -520,23 +494,20 @@ public class GamePlayController : MonoBehaviour
 	/// </summary>
 	public void showLoadingBar(string gameStatus)
 	{
-		bool flag = gameStatus.Equals("paused");
-		if (flag)
+		if (gameStatus.Equals("paused"))
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.LoadingObj);
 			gameObject.name = "Loading...";
 			// action is set only by pauseButtonsAction or by the end paths before this branch is
 			// taken.
-			bool flag2 = this.action.Equals("replay");
-			if (flag2)
+			if (this.action.Equals("replay"))
 			{
 				PlayerPrefs.SetFloat("Timer", PlayerPrefs.GetFloat("Timer") + Time.timeSinceLevelLoad);
 				gameObject.GetComponent<Loading>().levelName(Application.loadedLevelName);
 			}
 			else
 			{
-				bool flag3 = this.action.Equals("main");
-				if (flag3)
+				if (this.action.Equals("main"))
 				{
 					PlayerPrefs.SetFloat("Timer", PlayerPrefs.GetFloat("Timer") + Time.timeSinceLevelLoad);
 					gameObject.GetComponent<Loading>().levelName("Main");
@@ -548,8 +519,7 @@ public class GamePlayController : MonoBehaviour
 		}
 		else
 		{
-			bool flag4 = gameStatus.Equals("gameover") || gameStatus.Equals("gameup");
-			if (flag4)
+			if (gameStatus.Equals("gameover") || gameStatus.Equals("gameup"))
 			{
 				this.action = gameStatus;
 				PlayerPrefs.SetFloat("Timer", PlayerPrefs.GetFloat("Timer") + Time.timeSinceLevelLoad);
@@ -562,13 +532,11 @@ public class GamePlayController : MonoBehaviour
 	}
 	public void pauseButtonsAction(string type)
 	{
-		bool flag = PlayerPrefs.GetString("Sounds").Equals("True");
-		if (flag)
+		if (PlayerPrefs.GetString("Sounds").Equals("True"))
 		{
 			base.GetComponent<AudioSource>().PlayOneShot(this.click);
 		}
-		bool flag2 = type.Equals("replay");
-		if (flag2)
+		if (type.Equals("replay"))
 		{
 			this.action = type;
 			AllAds.Instance.ShowInterstitialAd();
@@ -576,8 +544,7 @@ public class GamePlayController : MonoBehaviour
 		}
 		else
 		{
-			bool flag3 = type.Equals("main");
-			if (flag3)
+			if (type.Equals("main"))
 			{
 				this.action = type;
 				AllAds.Instance.ShowInterstitialAd();
@@ -598,11 +565,9 @@ public class GamePlayController : MonoBehaviour
 	/// </summary>
 	public void Hud(string name)
 	{
-		bool flag = name.Equals("pause");
-		if (flag)
+		if (name.Equals("pause"))
 		{
-			bool flag2 = PlayerPrefs.GetString("Sounds").Equals("True");
-			if (flag2)
+			if (PlayerPrefs.GetString("Sounds").Equals("True"))
 			{
 				base.GetComponent<AudioSource>().PlayOneShot(this.click);
 			}

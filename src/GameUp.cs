@@ -34,8 +34,7 @@ public class GameUp : MonoBehaviour
 	private float timer;
 	private void OnEnable()
 	{
-		bool flag = this.LvLParticles != null;
-		if (flag)
+		if (this.LvLParticles != null)
 		{
 			this.LvLParticles.Stop(true);
 		}
@@ -43,13 +42,11 @@ public class GameUp : MonoBehaviour
 	private void Start()
 	{
 		// Makes sure the review keys exist before reset reads them.
-		bool flag = !PlayerPrefs.HasKey("Review");
-		if (flag)
+		if (!PlayerPrefs.HasKey("Review"))
 		{
 			PlayerPrefs.SetString("Review", "NotDone");
 		}
-		bool flag2 = !PlayerPrefs.HasKey("ReviewCount");
-		if (flag2)
+		if (!PlayerPrefs.HasKey("ReviewCount"))
 		{
 			PlayerPrefs.SetInt("ReviewCount", 0);
 		}
@@ -59,8 +56,7 @@ public class GameUp : MonoBehaviour
 		this.ModelCamera = this.DeerModelCam.GetComponent<Camera>();
 		this.ModelCamera.enabled = false;
 		this.googleAnalytics = UnityEngine.Object.FindObjectOfType<GoogleAnalyticsV4>();
-		bool flag3 = PlayerPrefs.GetString("GameStatus").Equals("GameUp");
-		if (flag3)
+		if (PlayerPrefs.GetString("GameStatus").Equals("GameUp"))
 		{
 			this.LevelRewardCash.text = PlayerPrefs.GetInt("CashReward").ToString();
 			this.LevelRewardGold.text = PlayerPrefs.GetInt("GoldReward").ToString();
@@ -84,8 +80,7 @@ public class GameUp : MonoBehaviour
 		}
 		else
 		{
-			bool flag4 = PlayerPrefs.GetString("GameStatus").Equals("GameOver");
-			if (flag4)
+			if (PlayerPrefs.GetString("GameStatus").Equals("GameOver"))
 			{
 				this.BonusRewardCash.text = PlayerPrefs.GetInt("LevelBonus").ToString();
 				this.ScoreTxt.text = PlayerPrefs.GetInt("PlayerGameScore").ToString();
@@ -105,13 +100,11 @@ public class GameUp : MonoBehaviour
 	}
 	private void Update()
 	{
-		bool flag = this.isBoost;
-		if (flag)
+		if (this.isBoost)
 		{
 			// The bar moves by one XP point every half second.
 			this.timer += Time.deltaTime;
-			bool flag2 = this.timer >= 0.5f;
-			if (flag2)
+			if (this.timer >= 0.5f)
 			{
 				this.timer = 0f;
 				this.xpBoost++;
@@ -120,8 +113,7 @@ public class GameUp : MonoBehaviour
 				this.XPNeededTxt.text = this.xpBoost.ToString() + "/" + this.GameC.nextTargetXp.ToString();
 				// Reaching the next level target ends the bar animation, plays the level-up
 				// effect and shows the collect button.
-				bool flag3 = this.xpBoost >= this.GameC.nextTargetXp;
-				if (flag3)
+				if (this.xpBoost >= this.GameC.nextTargetXp)
 				{
 					this.xpBar.fillAmount = 1f;
 					this.isBoost = false;
@@ -130,8 +122,7 @@ public class GameUp : MonoBehaviour
 					this.XPReward.text = "LvL " + this.GameC.currentLvl.ToString();
 				}
 				// Reaching the earned XP clamps the value and shows the collect button.
-				bool flag4 = this.xpBoost >= this.targetXp;
-				if (flag4)
+				if (this.xpBoost >= this.targetXp)
 				{
 					this.xpBoost = this.targetXp;
 					this.isBoost = false;
@@ -174,16 +165,14 @@ public class GameUp : MonoBehaviour
 		PlayerPrefs.DeleteKey("PlayerGameScore");
 		// Resetting the count after the prompt means it comes back only after three more results
 		// screens.
-		bool flag = PlayerPrefs.GetString("Review") == "NotDone" && PlayerPrefs.GetInt("ReviewCount") > 2;
-		if (flag)
+		if (PlayerPrefs.GetString("Review") == "NotDone" && PlayerPrefs.GetInt("ReviewCount") > 2)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.GameC.popup);
 			gameObject.GetComponent<PopUp>().setPopUp("Do you like the game?", "Please take a minute of your time to Review our game on the Google Playstore!", "REVIEW", "review");
 			gameObject.gameObject.transform.SetParent(this.GameC.gameObject.transform, false);
 			PlayerPrefs.SetInt("ReviewCount", 0);
 		}
-		bool flag2 = UnityEngine.Object.FindObjectOfType<GameController>().CurrentMenuName == "LevelSelection" && this.ModelCamera != null;
-		if (flag2)
+		if (UnityEngine.Object.FindObjectOfType<GameController>().CurrentMenuName == "LevelSelection" && this.ModelCamera != null)
 		{
 			this.ModelCamera.enabled = true;
 		}
