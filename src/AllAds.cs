@@ -21,7 +21,7 @@ public class AllAds : MonoBehaviour {
              {
                  // Lazily finds the scene's instance on first access; the result stays null if no
                  // AllAds exists yet.
-                 _instance = _instance = GameObject.FindObjectOfType(typeof(AllAds)) as AllAds;
+                 _instance = GameObject.FindObjectOfType(typeof(AllAds)) as AllAds;
              }
               
              return _instance; 

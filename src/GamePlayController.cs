@@ -201,7 +201,7 @@ public class GamePlayController : MonoBehaviour
 				this.time -= Time.deltaTime;
 				// Example: time 125.7 gives 2 minutes and 5 seconds, shown as "2:05".
 				int num = Mathf.FloorToInt(this.time / 60f);
-				int num2 = Mathf.FloorToInt(this.time - (float)(num * 60));
+				int num2 = Mathf.FloorToInt(this.time - num * 60);
 				this.GameTimerTxt.text = string.Format("{0:0}:{1:00}", num, num2);
 				// Ends the round under one second, so the display never reaches a negative value.
 				if (this.time < 1f)
@@ -277,7 +277,6 @@ public class GamePlayController : MonoBehaviour
 		{
 			base.StartCoroutine(this.spawn_again(positionOfSpawning));
 		}
-		yield break;
 	}
 	/// <summary>
 	/// Like spawn_again, but centred on the car's position at the time of each try.
@@ -297,7 +296,6 @@ public class GamePlayController : MonoBehaviour
 		{
 			base.StartCoroutine(this.spawn());
 		}
-		yield break;
 	}
 	/// <summary>
 	/// Spawns one animal per call in the fixed order rabbit, deer, bear, stag, boar, then starts
@@ -310,21 +308,21 @@ public class GamePlayController : MonoBehaviour
 			this.rabit--;
 			// Random.Range with ints excludes the upper bound, so the yaw is from -360 to 359
 			// degrees.
-			UnityEngine.Object.Instantiate<GameObject>(this.RabitObj, point, Quaternion.Euler(0f, (float)UnityEngine.Random.Range(-360, 360), 0f));
+			UnityEngine.Object.Instantiate<GameObject>(this.RabitObj, point, Quaternion.Euler(0f, UnityEngine.Random.Range(-360, 360), 0f));
 		}
 		else
 		{
 			if (this.deer > 0)
 			{
 				this.deer--;
-				UnityEngine.Object.Instantiate<GameObject>(this.DeerObj, point, Quaternion.Euler(0f, (float)UnityEngine.Random.Range(-360, 360), 0f));
+				UnityEngine.Object.Instantiate<GameObject>(this.DeerObj, point, Quaternion.Euler(0f, UnityEngine.Random.Range(-360, 360), 0f));
 			}
 			else
 			{
 				if (this.bear > 0)
 				{
 					this.bear--;
-					UnityEngine.Object.Instantiate<GameObject>(this.BearObj, point, Quaternion.Euler(0f, (float)UnityEngine.Random.Range(-360, 360), 0f));
+					UnityEngine.Object.Instantiate<GameObject>(this.BearObj, point, Quaternion.Euler(0f, UnityEngine.Random.Range(-360, 360), 0f));
 				}
 				else
 				{
@@ -332,14 +330,14 @@ public class GamePlayController : MonoBehaviour
 					{
 						this.stag--;
 						// Stag uses the deer prefab.
-						UnityEngine.Object.Instantiate<GameObject>(this.DeerObj, point, Quaternion.Euler(0f, (float)UnityEngine.Random.Range(-360, 360), 0f));
+						UnityEngine.Object.Instantiate<GameObject>(this.DeerObj, point, Quaternion.Euler(0f, UnityEngine.Random.Range(-360, 360), 0f));
 					}
 					else
 					{
 						if (this.boar > 0)
 						{
 							this.boar--;
-							UnityEngine.Object.Instantiate<GameObject>(this.BoarObj, point, Quaternion.Euler(0f, (float)UnityEngine.Random.Range(-360, 360), 0f));
+							UnityEngine.Object.Instantiate<GameObject>(this.BoarObj, point, Quaternion.Euler(0f, UnityEngine.Random.Range(-360, 360), 0f));
 						}
 					}
 				}
@@ -368,7 +366,6 @@ public class GamePlayController : MonoBehaviour
 		yield return new WaitForSeconds(3f);
 		AllAds.Instance.HZVidoAdsShow();
 		this.showLoadingBar("gameover");
-		yield break;
 	}
 	/// <summary>
 	/// The bonus is kept in preferences so the results screen can read and pay it.
@@ -387,7 +384,6 @@ public class GamePlayController : MonoBehaviour
 	{
 		yield return new WaitForSeconds(2f);
 		this.hitText.CrossFadeAlpha(0f, 0.2f, true);
-		yield break;
 	}
 	/// <summary>
 	/// Deer kill path; a checkpoint is cleared only when the kills exactly equal LevelTarget times
@@ -486,7 +482,6 @@ public class GamePlayController : MonoBehaviour
 		yield return new WaitForSeconds(3f);
 		AllAds.Instance.ShowUnityAds();
 		this.showLoadingBar("gameup");
-		yield break;
 	}
 	/// <summary>
 	/// "paused" loads according to the pause action; "gameover" and "gameup" always load "Main".

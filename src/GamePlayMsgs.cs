@@ -23,7 +23,6 @@ public class GamePlayMsgs : MonoBehaviour
 		this.anim.SetTrigger("Finish");
 		yield return new WaitForSeconds(2f);
 		UnityEngine.Object.Destroy(base.gameObject);
-		yield break;
 	}
 	private void Update()
 	{

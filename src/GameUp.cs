@@ -108,7 +108,7 @@ public class GameUp : MonoBehaviour
 			{
 				this.timer = 0f;
 				this.xpBoost++;
-				this.xpBar.fillAmount = (float)this.xpBoost * 1f / (float)this.GameC.nextTargetXp;
+				this.xpBar.fillAmount = this.xpBoost * 1f / this.GameC.nextTargetXp;
 				this.XPReward.text = "LvL " + this.GameC.currentLvl.ToString();
 				this.XPNeededTxt.text = this.xpBoost.ToString() + "/" + this.GameC.nextTargetXp.ToString();
 				// Reaching the next level target ends the bar animation, plays the level-up
