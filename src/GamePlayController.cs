@@ -109,10 +109,10 @@ public class GamePlayController : MonoBehaviour
 		if (!PlayerPrefs.HasKey("Hint"))
 		{
 			PlayerPrefs.SetString("Hint", "NotDone");
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.PopObj);
-			gameObject.name = "Hint";
-			gameObject.GetComponent<PopUp>().setPopUp("Sensitivity Option", "*You can change the Aiming Sensitivity in Pause Menu", "OK", "sens");
-			gameObject.gameObject.transform.SetParent(this.CanvasObj.gameObject.transform, false);
+			GameObject hint = UnityEngine.Object.Instantiate<GameObject>(this.PopObj);
+			hint.name = "Hint";
+			hint.GetComponent<PopUp>().setPopUp("Sensitivity Option", "*You can change the Aiming Sensitivity in Pause Menu", "OK", "sens");
+			hint.gameObject.transform.SetParent(this.CanvasObj.gameObject.transform, false);
 			// The round starts paused while the hint popup is up, so the timer does not run.
 			this.isPause = true;
 		}
@@ -155,15 +155,15 @@ public class GamePlayController : MonoBehaviour
 		UnityEngine.MonoBehaviour.print("==========================================");
 		if (PlayerPrefs.GetString("GPSeries") == "Sniper")
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.GameStartMsg);
-			gameObject.GetComponent<GamePlayMsgs>().setMsg("Kill Deer(s) at all Checkpoints.", Color.blue);
-			gameObject.transform.SetParent(this.CanvasObj.transform, false);
+			GameObject msg = UnityEngine.Object.Instantiate<GameObject>(this.GameStartMsg);
+			msg.GetComponent<GamePlayMsgs>().setMsg("Kill Deer(s) at all Checkpoints.", Color.blue);
+			msg.transform.SetParent(this.CanvasObj.transform, false);
 		}
 		else
 		{
-			GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.GameStartMsg);
-			gameObject2.GetComponent<GamePlayMsgs>().setMsg("Kill Animal(s) at all Checkpoints.", Color.blue);
-			gameObject2.transform.SetParent(this.CanvasObj.transform, false);
+			GameObject msg = UnityEngine.Object.Instantiate<GameObject>(this.GameStartMsg);
+			msg.GetComponent<GamePlayMsgs>().setMsg("Kill Animal(s) at all Checkpoints.", Color.blue);
+			msg.transform.SetParent(this.CanvasObj.transform, false);
 		}
 		PlayerPrefs.SetInt("LevelBonus", 0);
 		// Hides the banner every 3 seconds after a 5 second delay, for as long as this object
@@ -200,9 +200,9 @@ public class GamePlayController : MonoBehaviour
 			{
 				this.time -= Time.deltaTime;
 				// Example: time 125.7 gives 2 minutes and 5 seconds, shown as "2:05".
-				int num = Mathf.FloorToInt(this.time / 60f);
-				int num2 = Mathf.FloorToInt(this.time - num * 60);
-				this.GameTimerTxt.text = string.Format("{0:0}:{1:00}", num, num2);
+				int minutes = Mathf.FloorToInt(this.time / 60f);
+				int seconds = Mathf.FloorToInt(this.time - minutes * 60);
+				this.GameTimerTxt.text = string.Format("{0:0}:{1:00}", minutes, seconds);
 				// Ends the round under one second, so the display never reaches a negative value.
 				if (this.time < 1f)
 				{
@@ -491,26 +491,26 @@ public class GamePlayController : MonoBehaviour
 	{
 		if (gameStatus.Equals("paused"))
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.LoadingObj);
-			gameObject.name = "Loading...";
+			GameObject loading = UnityEngine.Object.Instantiate<GameObject>(this.LoadingObj);
+			loading.name = "Loading...";
 			// action is set only by pauseButtonsAction or by the end paths before this branch is
 			// taken.
 			if (this.action.Equals("replay"))
 			{
 				PlayerPrefs.SetFloat("Timer", PlayerPrefs.GetFloat("Timer") + Time.timeSinceLevelLoad);
-				gameObject.GetComponent<Loading>().levelName(Application.loadedLevelName);
+				loading.GetComponent<Loading>().levelName(Application.loadedLevelName);
 			}
 			else
 			{
 				if (this.action.Equals("main"))
 				{
 					PlayerPrefs.SetFloat("Timer", PlayerPrefs.GetFloat("Timer") + Time.timeSinceLevelLoad);
-					gameObject.GetComponent<Loading>().levelName("Main");
+					loading.GetComponent<Loading>().levelName("Main");
 					// Clears the status so the main menu shows no results for a quit round.
 					PlayerPrefs.SetString("GameStatus", "NONE");
 				}
 			}
-			gameObject.gameObject.transform.SetParent(this.CanvasObj.transform, false);
+			loading.gameObject.transform.SetParent(this.CanvasObj.transform, false);
 		}
 		else
 		{
@@ -518,10 +518,10 @@ public class GamePlayController : MonoBehaviour
 			{
 				this.action = gameStatus;
 				PlayerPrefs.SetFloat("Timer", PlayerPrefs.GetFloat("Timer") + Time.timeSinceLevelLoad);
-				GameObject gameObject2 = UnityEngine.Object.Instantiate<GameObject>(this.LoadingObj);
-				gameObject2.name = "Loading...";
-				gameObject2.GetComponent<Loading>().levelName("Main");
-				gameObject2.gameObject.transform.SetParent(this.CanvasObj.transform, false);
+				GameObject loading = UnityEngine.Object.Instantiate<GameObject>(this.LoadingObj);
+				loading.name = "Loading...";
+				loading.GetComponent<Loading>().levelName("Main");
+				loading.gameObject.transform.SetParent(this.CanvasObj.transform, false);
 			}
 		}
 	}
@@ -567,9 +567,9 @@ public class GamePlayController : MonoBehaviour
 				base.GetComponent<AudioSource>().PlayOneShot(this.click);
 			}
 			this.isPause = true;
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.pauseMenu);
-			gameObject.transform.SetParent(this.CanvasObj.transform, false);
-			gameObject.name = "PauseMenu";
+			GameObject menu = UnityEngine.Object.Instantiate<GameObject>(this.pauseMenu);
+			menu.transform.SetParent(this.CanvasObj.transform, false);
+			menu.name = "PauseMenu";
 			AllAds.Instance.ShowUnityAds();
 		}
 	}

@@ -167,9 +167,9 @@ public class GameUp : MonoBehaviour
 		// screens.
 		if (PlayerPrefs.GetString("Review") == "NotDone" && PlayerPrefs.GetInt("ReviewCount") > 2)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.GameC.popup);
-			gameObject.GetComponent<PopUp>().setPopUp("Do you like the game?", "Please take a minute of your time to Review our game on the Google Playstore!", "REVIEW", "review");
-			gameObject.gameObject.transform.SetParent(this.GameC.gameObject.transform, false);
+			GameObject popup = UnityEngine.Object.Instantiate<GameObject>(this.GameC.popup);
+			popup.GetComponent<PopUp>().setPopUp("Do you like the game?", "Please take a minute of your time to Review our game on the Google Playstore!", "REVIEW", "review");
+			popup.gameObject.transform.SetParent(this.GameC.gameObject.transform, false);
 			PlayerPrefs.SetInt("ReviewCount", 0);
 		}
 		if (UnityEngine.Object.FindObjectOfType<GameController>().CurrentMenuName == "LevelSelection" && this.ModelCamera != null)
