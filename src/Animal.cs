@@ -70,9 +70,9 @@ public class Animal : MonoBehaviour
 		// Only deer get a random material, and Mats must hold at least one entry. The materials
 		// getter hands back an array, so the edited array has to be assigned back.
 		if (TypeOfAnimal.Equals (Animals.Deer)) {
-			Material[] sharedMaterials = Skin.materials;
-			sharedMaterials [0] = Mats [Random.Range (0, Mats.Length)];
-			Skin.materials = sharedMaterials;
+			Material[] materials = Skin.materials;
+			materials [0] = Mats [Random.Range (0, Mats.Length)];
+			Skin.materials = materials;
 		}
 		StartCoroutine (move ());
 	}
@@ -278,21 +278,21 @@ public class Animal : MonoBehaviour
 	/// </summary>
 	private void FixedRaycasts ()
 	{
-		bool hitSmallRight = false;
-		bool hitSmallLeft = false;
-		bool hitBigRight = false;
-		bool hitBigLeft = false;
-		bool hitLongRight = false;
-		bool hitLongLeft = false;
+		bool hitWideRight = false;
+		bool hitWideLeft = false;
+		bool hitTightRight = false;
+		bool hitTightLeft = false;
+		bool hitSideRight = false;
+		bool hitSideLeft = false;
 		bool hitLongForward = false;
 		Vector3 carDirection = transform.TransformDirection (new Vector3 (0, 0, 1));
 		RaycastHit hit;
-		float distance = 0;
-		float distance2 = 0;
-		float distance3 = 0;
-		float distance4 = 0;
-		float distance5 = 0;
-		float distance6 = 0;
+		float wideRightSteer = 0;
+		float wideLeftSteer = 0;
+		float tightRightSteer = 0;
+		float tightLeftSteer = 0;
+		float sideRightSteer = 0;
+		float sideLeftSteer = 0;
 		Debug.DrawRay (transform.position + new Vector3 (0, OffsetValue, 0), (Quaternion.AngleAxis (25, transform.up) * carDirection) * (wideRayDistance), Color.white);
 		Debug.DrawRay (transform.position + new Vector3 (0, OffsetValue, 0), (Quaternion.AngleAxis (-25, transform.up) * carDirection) * (wideRayDistance), Color.white);
 		Debug.DrawRay (transform.position + new Vector3 (0, OffsetValue, 0), (Quaternion.AngleAxis (7, transform.up) * carDirection) * (tightRayDistance), Color.white);
@@ -302,51 +302,51 @@ public class Animal : MonoBehaviour
 		Debug.DrawRay (transform.position + new Vector3 (0, OffsetValue, 0), (Quaternion.AngleAxis (-90, transform.up) * carDirection) * (sideRayDistance), Color.white);
 		if (Physics.Raycast (transform.position + new Vector3 (0, OffsetValue, 0), Quaternion.AngleAxis (25, transform.up) * carDirection, out hit, wideRayDistance, raycastLayers)) {
 			Debug.DrawRay (transform.position + new Vector3 (0, OffsetValue, 0), (Quaternion.AngleAxis (25, transform.up) * carDirection) * (wideRayDistance), Color.red);
-			distance = Mathf.Lerp (-0.5f, 0, hit.distance / wideRayDistance);
-			hitSmallRight = true;
+			wideRightSteer = Mathf.Lerp (-0.5f, 0, hit.distance / wideRayDistance);
+			hitWideRight = true;
 		} else {
-			distance = 0;
-			hitSmallRight = false;
+			wideRightSteer = 0;
+			hitWideRight = false;
 		}
 		if (Physics.Raycast (transform.position + new Vector3 (0, OffsetValue, 0), Quaternion.AngleAxis (-25, transform.up) * carDirection, out hit, wideRayDistance, raycastLayers)) {
 			Debug.DrawRay (transform.position + new Vector3 (0, OffsetValue, 0), (Quaternion.AngleAxis (-25, transform.up) * carDirection) * (wideRayDistance), Color.red); //left
-			distance2 = Mathf.Lerp (0.5f, 0, hit.distance / wideRayDistance);
-			hitSmallLeft = true;
+			wideLeftSteer = Mathf.Lerp (0.5f, 0, hit.distance / wideRayDistance);
+			hitWideLeft = true;
 		} else {
-			distance2 = 0;
-			hitSmallLeft = false;
+			wideLeftSteer = 0;
+			hitWideLeft = false;
 		}
 		if (Physics.Raycast (transform.position + new Vector3 (0, OffsetValue, 0), Quaternion.AngleAxis (7, transform.up) * carDirection, out hit, tightRayDistance, raycastLayers)) {
 			Debug.DrawRay (transform.position + new Vector3 (0, OffsetValue, 0), (Quaternion.AngleAxis (7, transform.up) * carDirection) * (tightRayDistance), Color.red);
-			distance3 = Mathf.Lerp (-1, 0, hit.distance / tightRayDistance);
-			hitBigRight = true;
+			tightRightSteer = Mathf.Lerp (-1, 0, hit.distance / tightRayDistance);
+			hitTightRight = true;
 		} else {
-			distance3 = 0;
-			hitBigRight = false;
+			tightRightSteer = 0;
+			hitTightRight = false;
 		}
 		if (Physics.Raycast (transform.position + new Vector3 (0, OffsetValue, 0), Quaternion.AngleAxis (-7, transform.up) * carDirection, out hit, tightRayDistance, raycastLayers)) {
 			Debug.DrawRay (transform.position + new Vector3 (0, OffsetValue, 0), (Quaternion.AngleAxis (-7, transform.up) * carDirection) * (tightRayDistance), Color.red);
-			distance4 = Mathf.Lerp (1, 0, hit.distance / tightRayDistance);
-			hitBigLeft = true;
+			tightLeftSteer = Mathf.Lerp (1, 0, hit.distance / tightRayDistance);
+			hitTightLeft = true;
 		} else {
-			distance4 = 0;
-			hitBigLeft = false;
+			tightLeftSteer = 0;
+			hitTightLeft = false;
 		}
 		if (Physics.Raycast (transform.position + new Vector3 (0, OffsetValue, 0), Quaternion.AngleAxis (90, transform.up) * carDirection, out hit, sideRayDistance, raycastLayers)) {
 			Debug.DrawRay (transform.position + new Vector3 (0, OffsetValue, 0), (Quaternion.AngleAxis (90, transform.up) * carDirection) * (sideRayDistance), Color.red);
-			distance5 = Mathf.Lerp (-0.5f, 0, hit.distance / sideRayDistance);
-			hitLongRight = true;
+			sideRightSteer = Mathf.Lerp (-0.5f, 0, hit.distance / sideRayDistance);
+			hitSideRight = true;
 		} else {
-			distance5 = 0;
-			hitLongRight = false;
+			sideRightSteer = 0;
+			hitSideRight = false;
 		}
 		if (Physics.Raycast (transform.position + new Vector3 (0, OffsetValue, 0), Quaternion.AngleAxis (-90, transform.up) * carDirection, out hit, sideRayDistance, raycastLayers)) {
 			Debug.DrawRay (transform.position + new Vector3 (0, OffsetValue, 0), (Quaternion.AngleAxis (-90, transform.up) * carDirection) * (sideRayDistance), Color.red);
-			distance6 = Mathf.Lerp (0.5f, 0, hit.distance / sideRayDistance);
-			hitLongLeft = true;
+			sideLeftSteer = Mathf.Lerp (0.5f, 0, hit.distance / sideRayDistance);
+			hitSideLeft = true;
 		} else {
-			distance6 = 0;
-			hitLongLeft = false;
+			sideLeftSteer = 0;
+			hitSideLeft = false;
 		}
 		if (Physics.Raycast (transform.position + new Vector3 (0, OffsetValue, 0), Quaternion.AngleAxis (0, transform.up) * carDirection, out hit, longRayDistance, raycastLayers)) {
 			Debug.DrawRay (transform.position + new Vector3 (0, OffsetValue, 0), (Quaternion.AngleAxis (0, transform.up) * carDirection) * (longRayDistance), Color.red);
@@ -355,13 +355,13 @@ public class Animal : MonoBehaviour
 			longRayBraking = 0;
 			reversing = false;
 		}
-		if (hitSmallRight == true || hitSmallLeft == true || hitBigRight == true || hitBigLeft == true || hitLongRight == true || hitLongLeft == true || hitLongForward == true) {
+		if (hitWideRight == true || hitWideLeft == true || hitTightRight == true || hitTightLeft == true || hitSideRight == true || hitSideLeft == true || hitLongForward == true) {
 			raycasting = true;
 		} else {
 			raycasting = false;
 		}
 		if (raycasting) {
-			newInputSteer = distance + distance2 + distance3 + distance4 + distance5 + distance6;
+			newInputSteer = wideRightSteer + wideLeftSteer + tightRightSteer + tightLeftSteer + sideRightSteer + sideLeftSteer;
 		} else {
 			newInputSteer = 0;
 		}
