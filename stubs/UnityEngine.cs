@@ -55,9 +55,11 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType (Type type)
 		{
-			foreach (GameObject go in Engine.Active ())
-				if (go.GetComponent (type) != null)
-					return go.GetComponent (type);
+			foreach (GameObject go in Engine.Active ()) {
+				Component c = go.GetComponent (type);
+				if (c != null)
+					return c;
+			}
 			return null;
 		}
 
